@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class simpleRotate : MonoBehaviour {
+
+	// Update is called once per frame
+	void Update () {
+		
+		// Spins 50 degrees per second about the local up axis at any frame rate.
+		transform.Rotate(Vector3.up * Time.deltaTime * 50f);
+		
+		}
+}
