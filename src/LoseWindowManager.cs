@@ -42,12 +42,12 @@ public class LoseWindowManager : MonoBehaviour {
 		Debug.Log("reviveBegin");
 		if((GameData.SharedGameData != null)&&(GameData.SharedGameData.Gems >= _reviveCount))
 		{
-			GameData.SharedGameData.Gems -= _reviveCount;
+			GameData.SharedGameData.setGems(GameData.SharedGameData.Gems - _reviveCount);
+			MSP.relive();
+			_reviveCount ++;
+			time.resetGameTime();
+			gameObject.GetComponent<WindowManager>().CloseWindow();
 		}
-		MSP.relive();
-		_reviveCount ++;
-		time.resetGameTime();
-		gameObject.GetComponent<WindowManager>().CloseWindow();
 		Debug.Log("reviveEnd");
 	}
 }
