@@ -47,17 +47,19 @@ public class MenuTests : World {
 	public void SavedProgressStartsAtFirstLaunchValuesSavesEachSetterAndCountsOnlyGainedCoins() {
 		Menu();
 		Assert.Equal(new[] { 1, 3, 300, 1, 1, 1, 300, 0 }, new[] { Data.WeaponPower, Data.HealtCount, Data.Coins, Data.Gems, Data.Level, Data.Sound, Data.AllCoins, Data.KilledRobots });
-		Data.setCoins(250);
-		Data.setCoins(400);
-		Data.setWeaponPower(2);
-		Data.setHealtCount(4);
-		Data.setGems(7);
-		Data.setLevel(3);
-		Data.setSound(0);
-		Data.setKilledRobots(9);
+		var setters = new System.Collections.Generic.Dictionary<string, System.Action<int>> { { "WeaponPower", Data.setWeaponPower },
+			{ "HealtCount", Data.setHealtCount }, { "Gems", Data.setGems }, { "Level", Data.setLevel }, { "Sound", Data.setSound },
+			{ "KilledRobots", Data.setKilledRobots }, { "Coins", Data.setCoins } };
+		foreach (var setter in setters) {
+			setter.Value(7);
+			Assert.Contains(setter.Key + "=7\n", System.IO.File.ReadAllText(prefs));
+		}
+		Assert.Equal(300, Data.AllCoins);
+		Data.setCoins(100);
+		Assert.Contains("AllCoins=393\n", System.IO.File.ReadAllText(prefs));
 		Start();
 		Wait(1.2f);
-		Assert.Equal(new[] { 2, 4, 400, 7, 3, 0, 450, 9 }, new[] { Data.WeaponPower, Data.HealtCount, Data.Coins, Data.Gems, Data.Level, Data.Sound, Data.AllCoins, Data.KilledRobots });
+		Assert.Equal(new[] { 7, 7, 100, 7, 7, 7, 393, 7 }, new[] { Data.WeaponPower, Data.HealtCount, Data.Coins, Data.Gems, Data.Level, Data.Sound, Data.AllCoins, Data.KilledRobots });
 	}
 
 	[Fact]

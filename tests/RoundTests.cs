@@ -27,10 +27,15 @@ public class RoundTests : World {
 	[Fact]
 	public void RunToBWinsWithSecondsLeftAsBonusAndLosesWhenTheClockRunsOut() {
 		Play(4);
-		Do("walk 0 20");
-		Wait(1.5f);
+		Do("walk 0 15");
+		Wait(73 / 30f);
+		Do("walk 0 0");
+		Wait(0.2f);
 		Assert.Equal(1, Time.timeScale);
-		Wait(0.6f);
+		Do("walk 0 15");
+		Wait(2 / 30f);
+		Do("walk 0 0");
+		Wait(0.1f);
 		Assert.Equal(0, Time.timeScale);
 		int left = (int)Find<TimeScriptV2>("Player").gameTime;
 		Wait(2.5f);
@@ -56,12 +61,11 @@ public class RoundTests : World {
 		Assert.True(Player.isLive());
 		Assert.Equal(new[] { 2000f, 1 }, new[] { WindowX("LoseWindow"), Time.timeScale });
 		Assert.Equal("2", Text("reviveCoast"));
-		Do("die");
-		Wait(2);
-		Tap("LoseWindow/reviveButton");
-		Do("die");
-		Wait(2);
-		Tap("LoseWindow/reviveButton");
+		for (int i = 0; i < 2; i++) {
+			Do("die");
+			Wait(2);
+			Tap("LoseWindow/reviveButton");
+		}
 		Wait(2);
 		Assert.False(Player.isLive());
 		Assert.Equal(new[] { 0f, 0 }, new[] { WindowX("LoseWindow"), Time.timeScale });
@@ -121,7 +125,7 @@ public class RoundTests : World {
 
 	[Fact]
 	public void OnGuiRoundShowsItsClockRevivesForRisingGemsAndGivingUpPaysKillsOnly() {
-		Play(2, "Gems=3\n");
+		Play(2, "Gems=1\n");
 		Wait(2);
 		string shown = Clock().text;
 		Wait(1.1f);
@@ -131,15 +135,16 @@ public class RoundTests : World {
 		Wait(0.1f);
 		TouchButton("Revive -1");
 		Assert.True(Player.isLive());
-		Assert.Equal(2, Data.Gems);
+		Assert.Equal(0, Data.Gems);
 		Do("die");
 		Wait(0.1f);
-		Assert.True(Shows("Revive -2"));
+		TouchButton("Revive -2");
+		Assert.False(Player.isLive());
 		TouchButton("Give up");
 		Wait(6);
 		Assert.True(Shows("54"));
 		TouchButton("Menu");
-		Assert.Equal(new[] { 2, 354, 2, 2 }, new[] { Data.Level, Data.Coins, Data.KilledRobots, Data.Gems });
+		Assert.Equal(new[] { 2, 354, 2, 0 }, new[] { Data.Level, Data.Coins, Data.KilledRobots, Data.Gems });
 		Assert.Equal("menu1", Host.Level);
 	}
 

@@ -12,7 +12,7 @@ using Xunit;
 /// </summary>
 public abstract class World : IDisposable {
 	readonly StringWriter log = new StringWriter();
-	readonly string prefs = Path.GetTempFileName();
+	protected readonly string prefs = Path.GetTempFileName();
 
 	protected World() { Console.SetOut(log); }
 	public void Dispose() { File.Delete(prefs); }
