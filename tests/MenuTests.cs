@@ -11,7 +11,7 @@ public class MenuTests : World {
 			Assert.Equal(screen.platform, tk2dSystem.CurrentPlatform);
 		}
 		Assert.Contains("Chartboost init", Log);
-		while (Host.Level == "loader") Host.Frame(1f / 30);
+		for (int i = 0; i < 60 && Host.Level == "loader"; i++) Host.Frame(1f / 30);
 		Assert.Equal("menuLoader", Host.Level);
 		Assert.InRange(Time.time, 1, 1.1f);
 	}
@@ -19,7 +19,7 @@ public class MenuTests : World {
 	[Fact]
 	public void MenuLoaderCachesMenuAdsDropsUiManagerAndKeepsOneCopyOfItsObjects() {
 		Start("");
-		while (Host.Level != "menu1") Host.Frame(1f / 30);
+		for (int i = 0; i < 60 && Host.Level != "menu1"; i++) Host.Frame(1f / 30);
 		Assert.True(Chartboost.CBBinding.hasCachedInterstitial("menu") && Chartboost.CBBinding.hasCachedMoreApps());
 		Assert.Null(GameObject.Find("tk2dUIManager"));
 		GameData data = Data;
@@ -40,7 +40,7 @@ public class MenuTests : World {
 		Assert.Same(local, Find<LocalSkript>("Localization"));
 		Assert.Same(iap, Find<IAPManager>("IAP"));
 		Assert.Contains("Copy destroy", Log);
-		Assert.Equal(new[] { "Gamedata", "Localization", "IAP" }.Length, Host.Objects.Count(o => o.name == "Gamedata" || o.name == "Localization" || o.name == "IAP"));
+		Assert.Equal(3, Host.Objects.Count(o => new[] { "Gamedata", "Localization", "IAP" }.Contains(o.name)));
 	}
 
 	[Fact]

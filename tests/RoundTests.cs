@@ -152,8 +152,8 @@ public class RoundTests : World {
 	public void OnGuiRoundWinPaysDoubleWithBonusAndPausePopupReturnsOrBanksKillsOnly() {
 		Play(2);
 		Do("kill 3");
-		for (string shown = "60 sec"; shown != ""; shown = Clock().text) {
-			Assert.Equal(int.Parse(shown.Split(' ')[0]) < 15 ? Color.red : Color.white, Clock().textColor);
+		for (int i = 0; i < 70 * 4 && Clock().text != ""; i++) {
+			Assert.Equal(int.Parse(Clock().text.Split(' ')[0]) < 15 ? Color.red : Color.white, Clock().textColor);
 			Wait(0.25f);
 		}
 		Wait(6);
