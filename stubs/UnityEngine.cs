@@ -593,7 +593,7 @@ namespace UnityEngine
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).Where(c => c.on && c is MonoBehaviour).ToList();
 		}
 
-		internal static IEnumerable<Collider> Colliders() {
+		internal static List<Collider> Colliders() {
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
 		}
 
@@ -674,7 +674,7 @@ namespace UnityEngine
 		}
 
 		static void Triggers() {
-			var all = Colliders().ToList();
+			var all = Colliders();
 			var now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
