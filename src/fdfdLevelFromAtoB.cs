@@ -39,6 +39,7 @@ public class fdfdLevelFromAtoB : MonoBehaviour {
 			list = path.vectorPath;
 			Debug.Log(p.ToString());
 			complete = false;
+			prevUpdate = Time.time;
 			path = seeker.StartPath (transform.position,finish.transform.position);
 		}
 		

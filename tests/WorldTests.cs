@@ -49,8 +49,10 @@ public class WorldTests : World {
 		Assert.Equal(0, Vector3.Distance(new Vector3(-0.17f, 0.34f, -10), GameObject.Find("Point(Clone)").transform.localPosition), 2);
 
 		Play(3);
+		int logged = Log.Length;
 		Do("walk 0 20");
 		Wait(1.5f);
+		Assert.InRange(Log.Substring(logged).Split('\n').Count(l => l.StartsWith("(")), 1, 2);
 		Assert.False(Shows("Time bonus"));
 		Wait(0.5f);
 		Assert.True(Shows("Time bonus"));
