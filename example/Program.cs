@@ -5,7 +5,7 @@ using System.Globalization;
 using UnityEngine;
 
 public static class Program {
-	const string Usage = "usage: tap NAME | touch X Y | wait S | walk X Z | shoot NAME | kill N | die | offer N | screen | quit";
+	const string Usage = "usage: tap NAME | touch X Y | wait S | walk X Z | shoot NAME | kill N | die | offer N | screen | look NAME | quit";
 
 	public static void Main(string[] args) {
 		Start(args.Length > 0 ? args[0] : "playerprefs.txt");
@@ -43,6 +43,7 @@ public static class Program {
 			case "die" when a.Length == 1 && fps != null: fps.die(); return;
 			case "offer" when count: TapjoyPlugin.CompleteOffer(n); return;
 			case "screen" when a.Length == 1: Console.Write(Host.ScreenText()); return;
+			case "look" when a.Length == 2: Console.Write(Host.Look(a[1])); return;
 		}
 		Console.WriteLine(Usage);
 	}

@@ -573,20 +573,28 @@ namespace UnityEngine
 			PlayerPrefs.Save();
 		}
 
-		/// <summary>The screen as text: the texts and sprites of active objects not scaled to nothing, and what OnGUI drew.</summary>
+		/// <summary>The screen as text: the texts, sprites and buttons of active objects not scaled to nothing, and what OnGUI drew.</summary>
 		public static string ScreenText() {
 			var s = new StringBuilder(string.Format("scene {0}, time {1:F1} s, timeScale {2}\n", Level, Time.time, Time.timeScale));
 			foreach (var o in objects.Where(o => o.activeInHierarchy && o.transform.lossyScale.x != 0))
 				foreach (var c in o.components) {
 					string text = c is TextMesh ? "\"" + ((TextMesh)c).text + "\""
 						: c is tk2dTextMesh ? "\"" + ((tk2dTextMesh)c).text + "\" " + ((tk2dTextMesh)c).color
-						: c is tk2dSprite ? "sprite " + ((tk2dSprite)c).spriteName + " " + ((tk2dSprite)c).color : null;
+						: c is tk2dSprite ? "sprite " + ((tk2dSprite)c).spriteName + " " + ((tk2dSprite)c).color
+						: c is tk2dUIItem ? "button" : null;
 					if (text != null) s.AppendFormat("{0} {1}: {2}\n", o.path, o.transform.position, text);
 				}
 			foreach (var d in drawn.Where(d => d.kind != "texture"))
 				s.AppendFormat("GUI {0} \"{1}\" {2}, touch {3:F0} {4:F0}\n", d.kind, d.text, d.textColor,
 					d.rect.x + d.rect.width / 2, Screen.height - d.rect.y - d.rect.height / 2);
 			return s.ToString();
+		}
+
+		/// <summary>Where each active object of this name (or path end) stands, and its rotation.</summary>
+		public static string Look(string name) {
+			var seen = objects.Where(o => o.activeInHierarchy && ("/" + o.path).EndsWith("/" + name))
+				.Select(o => string.Format("{0} {1}, rotation {2}\n", o.path, o.transform.position, o.transform.eulerAngles));
+			return seen.Any() ? string.Concat(seen) : "no active " + name + "\n";
 		}
 
 		internal static List<Component> Live() {
