@@ -93,7 +93,11 @@ namespace UnityEngine
 
 		/// <summary>An active object by name, or by the end of its path ("Window/Button").</summary>
 		public static GameObject Find(string name) {
-			return Host.objects.FirstOrDefault(o => o.activeInHierarchy && ("/" + o.path).EndsWith("/" + name));
+			return Named(name).FirstOrDefault();
+		}
+
+		internal static IEnumerable<GameObject> Named(string name) {
+			return Host.objects.Where(o => o.activeInHierarchy && ("/" + o.path).EndsWith("/" + name));
 		}
 
 		public static GameObject FindWithTag(string tag) {
@@ -592,8 +596,7 @@ namespace UnityEngine
 
 		/// <summary>Where each active object of this name (or path end) stands, and its rotation.</summary>
 		public static string Look(string name) {
-			var seen = objects.Where(o => o.activeInHierarchy && ("/" + o.path).EndsWith("/" + name))
-				.Select(o => string.Format("{0} {1}, rotation {2}\n", o.path, o.transform.position, o.transform.eulerAngles));
+			var seen = GameObject.Named(name).Select(o => string.Format("{0} {1}, rotation {2}\n", o.path, o.transform.position, o.transform.eulerAngles));
 			return seen.Any() ? string.Concat(seen) : "no active " + name + "\n";
 		}
 
