@@ -70,7 +70,12 @@ namespace UnityEngine
 		public Component AddComponent(Type type) {
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(r.type) == null) AddComponent(r.type);
-			var c = (Component)Activator.CreateInstance(type);
+			// As in Unity, a script whose field initializers throw is still added, its later fields unset.
+			var c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+			Screen.constructing = true;
+			try { type.GetConstructor(Type.EmptyTypes).Invoke(c, null); }
+			catch (TargetInvocationException e) { Console.WriteLine("Exception in " + type.Name + "'s constructor: " + e.InnerException); }
+			finally { Screen.constructing = false; }
 			c.gameObject = this;
 			components.Add(c);
 			Host.Wake(this);
@@ -270,7 +275,7 @@ namespace UnityEngine
 	public static class Mathf {
 		public const float PI = (float)Math.PI;
 		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Atan(float f) { return (float)Math.Atan(f); }
+		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
@@ -294,9 +299,16 @@ namespace UnityEngine
 		internal static float unscaledDeltaTime;
 	}
 
+	/// <summary>As in Unity, a script's constructor and field initializers may not read the screen size.</summary>
 	public static class Screen {
-		public static int width { get; internal set; }
-		public static int height { get; internal set; }
+		internal static bool constructing;
+		static int w, h;
+		public static int width { get { return Read(w); } internal set { w = value; } }
+		public static int height { get { return Read(h); } internal set { h = value; } }
+		static int Read(int size) {
+			if (constructing) throw new InvalidOperationException("Screen size is read in a script's constructor or field initializer; read it in Awake or Start");
+			return size;
+		}
 		public static float dpi { get; internal set; }
 	}
 
@@ -359,8 +371,7 @@ namespace UnityEngine
 		public static Rect Window(int id, Rect rect, WindowFunction func, string text) {
 			var outer = origin;
 			origin = new Vector2(rect.x, rect.y);
-			func(id);
-			origin = outer;
+			try { func(id); } finally { origin = outer; }
 			return rect;
 		}
 
@@ -385,7 +396,18 @@ namespace UnityEngine
 	public class AudioClip : Object { }
 	public class Texture : Object { public int width, height; }
 	public class Camera : Component { }
-	public class TextMesh : Component { public string text = string.Empty; }
+	/// <summary>As in Unity, a destroyed TextMesh throws when its text is used.</summary>
+	public class TextMesh : Component {
+		string shown = string.Empty;
+		public string text {
+			get { return Used(shown); }
+			set { shown = Used(value); }
+		}
+		string Used(string s) {
+			if (destroyed) throw new InvalidOperationException("TextMesh of " + gameObject.name + " is used after it was destroyed");
+			return s;
+		}
+	}
 	public class GUITexture : Component { public Texture texture; public Rect pixelInset; }
 
 	public class AudioSource : Component {
@@ -394,7 +416,7 @@ namespace UnityEngine
 		public void Stop() { }
 	}
 
-	public enum WrapMode { Default, Once, Loop }
+	public enum WrapMode { Default, Once, Loop, ClampForever }
 
 	public class AnimationState {
 		public int layer;
@@ -646,6 +668,7 @@ namespace UnityEngine
 			Sleep(go);
 			foreach (var t in go.transform.children.ToList()) Kill(t.gameObject);
 			foreach (var c in go.components.Where(c => c.awoken)) Call(c, "OnDestroy");
+			foreach (var c in go.components) c.destroyed = true;
 			go.destroyed = true;
 			go.transform.SetParent(null);
 			objects.Remove(go);
