@@ -14,9 +14,9 @@ public class AddHealt : MonoBehaviour {
 	};
 	
 	/// <summary>
-	/// Screen size is read once, so the layout keeps that resolution.
+	/// Screen size is read once, in Awake, so the layout keeps that resolution.
 	/// </summary>
-	Vector2 ScreenSize = new Vector2(Screen.width,Screen.height);
+	Vector2 ScreenSize;
 	GUIStyle style = new GUIStyle();
 	
 	Btn Healt = new Btn();
@@ -26,6 +26,7 @@ public class AddHealt : MonoBehaviour {
 	
 	
 	void Awake(){
+		ScreenSize = new Vector2(Screen.width,Screen.height);
 		
 		style.font = font;
 		style.alignment = TextAnchor.MiddleRight;

@@ -34,7 +34,7 @@ public class ArrowOnRadar : AIPath {
 			Vector2 vecDir = new Vector2(path.vectorPath[i].x - this.transform.position.x, path.vectorPath[i].z - this.transform.position.z).normalized;
 			// Turns the flat (x, z) direction into degrees, then corrects by the object's yaw so
 			// the arrow reads relative to facing.
-			float ang = Mathf.Atan(vecDir.x/vecDir.y) * 180/ Mathf.PI + 90-6+(90f-(this.transform.rotation.eulerAngles.y-3f));
+			float ang = Mathf.Atan2(vecDir.x, vecDir.y) * 180/ Mathf.PI + 90-6+(90f-(this.transform.rotation.eulerAngles.y-3f));
 			arrow.transform.localRotation = Quaternion.Euler(0f, 0f, -ang);
 		}	
 	}

@@ -184,6 +184,12 @@ public class GameManagerSkript : TapjoyPlugin
 		ShopOnGems.OnClick+=GoToPage3;
 	}
 	
+	void OnDestroy() {
+		IAPManager.PurchaseManager.OnItemPurchased-=itemPurchased;
+		IAPManager.PurchaseManager.OnItemPurchasingCancel-=purchasCancel;
+		IAPManager.PurchaseManager.OnItemPurchasingError-=purchasError;
+	}
+	
 	private void OnDisable() {
 		Leaderboard.OnClick-=ShowLeader;
 		Achievement.OnClick-=ShowAch;

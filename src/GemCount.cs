@@ -17,6 +17,10 @@ public class GemCount : MonoBehaviour {
 		{
 			 _gemCount.color = Color.red;
 		}
+		else
+		{
+			 _gemCount.color = Color.white;
+		}
 
 		_gemCount.text = gems.ToString();
 	}

@@ -21,9 +21,8 @@ public class LevelSurviveTime : MonoBehaviour {
 		// unused slot.
 		_robots=new GameObject[maxNumberOfBirth+1];
 		for(int i=0;i<maxNumberOfBirth;i++){
-			// Picks only from the first two spawn points, so pointOfBirth needs at least two
-			// entries.
-			int tmp=Random.Range(0,2);
+			// Picks any of the spawn points.
+			int tmp=Random.Range(0,pointOfBirth.Length);
 			_robots[i] = Instantiate(RobotPrefub,pointOfBirth[tmp].transform.position,pointOfBirth[tmp].transform.rotation) as GameObject;
 			_robots[i].SetActive(false);
 		}

@@ -28,12 +28,12 @@ public class SmoothlyZombie : AIPath {
 		anim.Play("Zombie_Walk01");
 		anim.Play("Zombie_Idle02");
 		
-		// Idle clips play once at zero speed from their end, so each holds its last frame.
-		anim["Zombie_Idle01"].wrapMode = WrapMode.Once;
+		// Idle clips clamp at their end and play at zero speed, so each holds its last frame.
+		anim["Zombie_Idle01"].wrapMode = WrapMode.ClampForever;
 		anim["Zombie_Idle01"].speed = 0;
 		anim["Zombie_Idle01"].normalizedTime = 1	;
 		
-		anim["Zombie_Idle02"].wrapMode = WrapMode.Once;
+		anim["Zombie_Idle02"].wrapMode = WrapMode.ClampForever;
 		anim["Zombie_Idle02"].speed = 0;
 		anim["Zombie_Idle02"].normalizedTime = 1	;
 		
@@ -83,7 +83,7 @@ public class SmoothlyZombie : AIPath {
 				} else {
 					Debug.LogWarning ("No NavmeshController or CharacterController attached to GameObject");
 				}
-				vel = controller.velocity;
+				vel = navController != null ? dir : controller != null ? controller.velocity : Vector3.zero;
 			} else {
 				vel = Vector3.zero;
 			}

@@ -12,9 +12,9 @@ public class TimeScript : MonoBehaviour
 	public			float 		GameTime = 60f;
 	
 	/// <summary>
-	/// The screen size is captured when the component is created, and the popup layout keeps it.
+	/// The screen size is captured at Start, and the popup layout keeps it.
 	/// </summary>
-	private 		Vector2 	ScreenSize = new Vector2(Screen.width, Screen.height);
+	private 		Vector2 	ScreenSize;
 	public			Font		font;
 	private			GUIStyle	style = new GUIStyle();
 	
@@ -75,7 +75,11 @@ public class TimeScript : MonoBehaviour
 			sec = Local.sec();
 		}
 		else
+		{
+			// A round started on its own has no Localization object, so the popups get one of their own.
+			Local = new GameObject("Localization").AddComponent<LocalSkript>();
 			sec = "sec";
+		}
 	}
 	
 	void OnDestroy()
@@ -96,6 +100,7 @@ public class TimeScript : MonoBehaviour
 	void Start () 
 	{
 		Destroy(GameObject.Find("tk2dUIManager"));
+		ScreenSize = new Vector2(Screen.width, Screen.height);
 		
 		
 		DPI = Screen.dpi / 100f;

@@ -9,13 +9,14 @@ public class TimeSkriptAB : MonoBehaviour {
 	private 		float 		prevTime;
 	public			float 		GameTime = 90f;
 	
-	private 		Vector2 	ScreenSize = new Vector2(Screen.width, Screen.height);
+	private 		Vector2 	ScreenSize;
 	public			Font		font;
 	private			GUIStyle	style = new GUIStyle();
 	
 	private string timeString;
 	
 	void Start () {
+		ScreenSize = new Vector2(Screen.width, Screen.height);
 		// The start text is fixed. The first tick replaces it with GameTime.
 		timeString = "90 sec";
 		prevTime = Time.time;

@@ -35,7 +35,7 @@ public class fdfdLevelFromAtoB : MonoBehaviour {
 		if (Time.time - prevUpdate > repeatRate && complete) 
 		{
 			Vector3 p = path.vectorPath[0] - transform.position;
-			p = new Vector3(p.x, 0,p.y).normalized;
+			p = new Vector3(p.x, 0,p.z).normalized;
 			list = path.vectorPath;
 			Debug.Log(p.ToString());
 			complete = false;

@@ -14,8 +14,8 @@ public class guitextmaxscreen : MonoBehaviour {
 		int textureWidth = guiTexture.texture.width;
 		int screenHeight = Screen.height;
 		int screenWidth = Screen.width;
-		int screenRatio = screenWidth / screenHeight;
-		int textureRatio = textureWidth / textureHeight;
+		float screenRatio = (float)screenWidth / screenHeight;
+		float textureRatio = (float)textureWidth / textureHeight;
 		
 		int insetHeight;
 		int insetWidth;
@@ -23,12 +23,12 @@ public class guitextmaxscreen : MonoBehaviour {
 		if (textureRatio <= screenRatio)
 		{
 			insetHeight = screenHeight;
-			insetWidth = screenHeight * textureRatio;
+			insetWidth = (int)(screenHeight * textureRatio);
 		} 
 		else
 		{
 			insetWidth = screenWidth;
-			insetHeight = insetWidth / textureRatio;
+			insetHeight = (int)(insetWidth / textureRatio);
 		}
 		
 		float insetX = (float)(screenWidth/2 - insetWidth/2);

@@ -141,6 +141,14 @@ public class MenuTests : World {
 		Assert.Equal("Please wait...", Text("wait"));
 		Wait(0.2f);
 		Assert.Equal(2, Count("Unity Purchase error", Log));
+		Tap("Play");
+		Wait(0.1f);
+		Tap("PauseButton");
+		Tap("PauseWindow/inMenu");
+		Wait(2);
+		Tap("bayCoins0");
+		Wait(0.2f);
+		Assert.Equal("", Text("wait"));
 	}
 
 	[Fact]

@@ -172,6 +172,13 @@ public class RoundTests : World {
 		TouchButton("Menu");
 		Assert.Equal(new[] { 3, 300, 2 }, new[] { Data.Level, Data.Coins, Data.KilledRobots });
 		Assert.Equal("menu1", Host.Level);
+
+		Start();
+		Host.Load("2");
+		Wait(0.1f);
+		TouchButton("Pause");
+		TouchButton("Return");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -182,6 +189,7 @@ public class RoundTests : World {
 		Do("die");
 		Wait(0.1f);
 		Assert.True(Shows("You're dead"));
+		Assert.Equal(256, Host.Drawn.First(d => d.text == "You're dead").rect.x);
 		TouchButton("Revive -1");
 		Wait(91);
 		Assert.True(Shows("Time is up!"));

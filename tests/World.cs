@@ -25,8 +25,9 @@ public abstract class World : IDisposable {
 		if (savedPrefs != null) File.WriteAllText(prefs, savedPrefs);
 		GameData.SharedGameData = null;
 		LocalSkript.SharedLocalSkript = null;
-		IAPManager.PurchaseManager = null;
 		Program.Start(prefs, width, height);
+		// Reset once the old world's menus have let go of it (OnDestroy), before the new IAPManager starts.
+		IAPManager.PurchaseManager = null;
 	}
 
 	protected void Menu(string savedPrefs = "") {

@@ -26,6 +26,14 @@ public class WorldTests : World {
 		Assert.Equal(at, Robot().position);
 		Wait(20);
 		Assert.Equal(10, Robots());
+
+		Play(1);
+		foreach (var robot in Host.Objects.Where(o => o.name == "Robot(Clone)").ToList()) {
+			Object.Destroy(robot.GetComponent<CharacterController>());
+			robot.AddComponent<NavmeshController>();
+		}
+		Wait(3);
+		Assert.DoesNotContain("Exception in SmoothlyZombie", Log);
 	}
 
 	[Fact]
@@ -38,6 +46,11 @@ public class WorldTests : World {
 		Do("walk 0 0");
 		Wait(0.6f);
 		Assert.Equal(26.57f, Find<tk2dSprite>("Arrow").transform.localEulerAngles.z - ahead, 1);
+		Do("walk 0 40");
+		Wait(1.5f);
+		Do("walk 0 0");
+		Wait(0.6f);
+		Assert.Equal(135, Find<tk2dSprite>("Arrow").transform.localEulerAngles.z - ahead, 1);
 
 		Play(6);
 		Wait(0.6f);
@@ -93,6 +106,10 @@ public class WorldTests : World {
 		Assert.Equal(new Vector2(1280, 720), Find<tk2dCamera>("Camera").forceResolution);
 		var inset = Find<GUITexture>("Splash").pixelInset;
 		Assert.Equal(new[] { 0f, 0, 1280, 640 }, new[] { inset.x, inset.y, inset.width, inset.height });
+		Find<GUITexture>("Splash").texture = new Texture { width = 1024, height = 768 };
+		Wait(0.1f);
+		inset = Find<GUITexture>("Splash").pixelInset;
+		Assert.Equal(new[] { 160f, 0, 960, 720 }, new[] { inset.x, inset.y, inset.width, inset.height });
 		Play(1);
 		Assert.Equal(new[] { -2.861f, -779, -607, 825, 255 },
 			new[] { "Radar", "Arrow", "Time", "Medicine", "Fire" }.Select(o => GameObject.Find(o).transform.localPosition.x), new Tolerance());
